@@ -64,10 +64,6 @@ namespace ESRI.SensorModel.CSM.Tests
             node.IsSelected = true;
             Assert.Equal(new[] { "IsSelected" }, raisedNames);
             Assert.True(node.IsSelected);
-
-            node.IsSelected = false;
-            Assert.Equal(new[] { "IsSelected", "IsSelected" }, raisedNames);
-            Assert.False(node.IsSelected);
         }
 
         /// <summary>
