@@ -105,6 +105,9 @@ namespace ESRI.SensorModel.CSM.View
                 DialogResult oRet = oInputForm.ShowDialog();
                 aInputValue = oInputTextBox.Text;
 
+                // Disposing the form also disposes the controls it holds.
+                oInputForm.Dispose();
+
                 return oRet;
             }
             else 

@@ -53,18 +53,22 @@ namespace ESRI.SensorModel.CSM.Tests
 
         /// <summary>
         /// Typing and pressing Enter gives OK and the typed text; typing and pressing Esc gives Cancel and still the text.
+        /// The dialog is disposed once it has closed.
         /// </summary>
         [Fact]
         public void EnterReturnsOKAndEscReturnsCancelWithTheTypedText()
         {
+            Form shownForm = null;
             String value = "initial";
             DialogResult result = ShowAndAct(ref value, "Title", "Prompt", aForm =>
             {
+                shownForm = aForm;
                 ControlOf<TextBox>(aForm).Text = "typed";
                 aForm.AcceptButton.PerformClick();
             });
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("typed", value);
+            Assert.True(shownForm.IsDisposed);
 
             result = ShowAndAct(ref value, "Title", "Prompt", aForm =>
             {

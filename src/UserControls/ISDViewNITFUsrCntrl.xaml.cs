@@ -180,6 +180,12 @@ namespace ESRI.SensorModel.CSM.View.UserControls
                     }
                     else
                     {
+                        // A null source also clears the tree, so no earlier source stays shown.
+                        if (null != m_isdNITFMetadataTreeView)
+                        {
+                            m_isdNITFMetadataTreeView.DataContext = null;
+                        }
+
                         m_isValid = false;
                     }
                 }
