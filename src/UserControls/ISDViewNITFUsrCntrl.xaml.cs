@@ -79,7 +79,7 @@ namespace ESRI.SensorModel.CSM.View.UserControls
         /// </summary>
         private TreeView m_isdNITFMetadataTreeView;
         
-        #endregion Member Fields Fie
+        #endregion Member Fields
          
         #region Properties
 
