@@ -322,7 +322,7 @@ namespace ESRI.SensorModel.CSM.View.UserControls
             // formatted text null.
             m_selectedISDSerializedXMLString = null;
 
-            ISDViewModelNITF vmISDViewNITF = null != aSelectedItem ? aSelectedItem as ISDViewModelNITF : null;
+            ISDViewModelNITF vmISDViewNITF = aSelectedItem as ISDViewModelNITF;
             
             if (null != vmISDViewNITF)
             {
