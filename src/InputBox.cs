@@ -81,7 +81,7 @@ namespace ESRI.SensorModel.CSM.View
                 // that button's DialogResult.
                 oInputForm.AcceptButton = okButton;
                 oInputForm.CancelButton = cancelButton;
-                oInputForm.ClientSize = new System.Drawing.Size(396, 107);
+                oInputForm.ClientSize = new Size(396, 107);
                 oInputForm.FormBorderStyle = FormBorderStyle.FixedDialog;
                 oInputForm.MaximizeBox = false;
                 oInputForm.MinimizeBox = false;
